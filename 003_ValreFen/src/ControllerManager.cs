@@ -403,12 +403,16 @@ namespace ValreFen
         /// The values start at 0 so a cast to int gives the input map device index directly. One is
         /// 0 and Four is 3.
         /// </summary>
-        private enum Controller
+        public enum Controller
         {
             One = 0,
             Two = 1,
             Three = 2,
-            Four = 3
+            Four = 3,
+            CONTROLLER_ONE = One,
+            CONTROLLER_TWO = Two,
+            CONTROLLER_THREE = Three,
+            CONTROLLER_FOUR = Four
         }
 
         /// <summary>

@@ -85,12 +85,9 @@ namespace ValreFen
                 fileName = NameOfGame + "Data";
             }
 
-            // This loop runs after the devices are created, so every SaveDevice slot, including
-            // the shared one, ends up null. Every data slot starts as a fresh GameData.
+            // Every data slot starts as a fresh GameData.
             for (int i = 0; i <= NumSaveDevices; i++)
             {
-                SaveDevice[i] = null;
-                playerSaveDevice[i] = null;
                 data[i] = new GameData();
             }
         }
@@ -154,8 +151,7 @@ namespace ValreFen
         {
             try
             {
-                // Only looks at playerSaveDevice, which the constructor leaves null in every slot.
-                if (playerSaveDevice[player] != null)
+                if (SaveDevice[player] != null)
                 {
                     return true;
                 }
@@ -231,9 +227,9 @@ namespace ValreFen
             {
                 if (SaveDevice[player] != null)
                 {
-                    // Deserialize writes to data[currentSet], which still holds the player from
-                    // the last SaveGame call rather than this player. A true return only means the
-                    // load request was issued.
+                    // Deserialize runs as a callback and writes to data[currentSet], so currentSet
+                    // must be this player before Load is called.
+                    currentSet = player;
                     SaveDevice[player].Load(GameName, fileName, Deserialize);
 
                     return true;

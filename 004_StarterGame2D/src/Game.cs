@@ -7,7 +7,6 @@ using System.IO;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Storage;
 
 using GarageGames.Torque.Platform;
 using GarageGames.Torque.Core;
@@ -22,6 +21,7 @@ using GarageGames.Torque.Materials;
 using GarageGames.Torque.T2D;
 
 using ValreFen;
+using PlayerManager = ValreFen.PlayerManager;
 
 using Microsoft.Xna.Framework.GamerServices;
 

@@ -9,6 +9,7 @@ using GarageGames.Torque.Util;
 using GarageGames.Torque.Materials;
 using GarageGames.Torque.XNA;
 using ValreFen;
+using PlayerManager = GarageGames.Torque.Sim.PlayerManager;
 
 namespace StarterGame2D
 {

@@ -28,8 +28,8 @@ namespace StarterGame2D
             // never reached.
             int colorForRainbowPosition = r.Next(1, 6);
             // Each case probes the same six neighbours in a rotated order and returns the first
-            // usable colour. A cell is usable when its colour sorts below None and is not Empty,
-            // which filters out None and every special type placed after it in the enum.
+            // usable colour. A cell is usable when its colour sorts below Clear and is not Empty,
+            // which keeps the plain colours Red to White and filters out None and every special type.
             switch (colorForRainbowPosition)
             {
                 // Order probed: (x, y-1), (x+1, y-1), (x-1, y), (x+1, y), (x, y+1), (x+1, y+1). If
@@ -37,30 +37,30 @@ namespace StarterGame2D
                 case 1: //Start at upper left
                     // Neighbours are read at x±1 and y±1 with no bounds check, so the Rainbow
                     // bubble must never sit on the outer edge of the array.
-                    if (GridProperties[position.x, position.y - 1].Color < Properties.BubbleColor.None && GridProperties[position.x, position.y - 1].Color != Properties.BubbleColor.Empty)
+                    if (GridProperties[position.x, position.y - 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x, position.y - 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x, position.y - 1].Color;
                     }
-                    else if (GridProperties[position.x + 1, position.y - 1].Color < Properties.BubbleColor.None && GridProperties[position.x + 1, position.y - 1].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x + 1, position.y - 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x + 1, position.y - 1].Color != Properties.BubbleColor.Empty)
                     {
                         // The diagonal neighbours here are always at x+1, whatever the parity of
                         // y. This differs from CheckAdjacentBubbles, which uses x-1 diagonals on
                         // even rows.
                         return GridProperties[position.x + 1, position.y - 1].Color;
                     }
-                    else if (GridProperties[position.x - 1, position.y].Color < Properties.BubbleColor.None && GridProperties[position.x - 1, position.y].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x - 1, position.y].Color < Properties.BubbleColor.Clear && GridProperties[position.x - 1, position.y].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x - 1, position.y].Color;
                     }
-                    else if (GridProperties[position.x + 1, position.y].Color < Properties.BubbleColor.None && GridProperties[position.x + 1, position.y].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x + 1, position.y].Color < Properties.BubbleColor.Clear && GridProperties[position.x + 1, position.y].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x + 1, position.y].Color;
                     }
-                    else if (GridProperties[position.x, position.y + 1].Color < Properties.BubbleColor.None && GridProperties[position.x, position.y + 1].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x, position.y + 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x, position.y + 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x, position.y + 1].Color;
                     }
-                    else if (GridProperties[position.x + 1, position.y + 1].Color < Properties.BubbleColor.None && GridProperties[position.x + 1, position.y + 1].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x + 1, position.y + 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x + 1, position.y + 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x + 1, position.y + 1].Color;
                     }
@@ -68,108 +68,108 @@ namespace StarterGame2D
                 // Same rotation, starting one step later: (x+1, y-1) first, with (x, y-1) moved to
                 // the end.
                 case 2: //Start with upper right
-                    if (GridProperties[position.x + 1, position.y - 1].Color < Properties.BubbleColor.None && GridProperties[position.x + 1, position.y - 1].Color != Properties.BubbleColor.Empty)
+                    if (GridProperties[position.x + 1, position.y - 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x + 1, position.y - 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x + 1, position.y - 1].Color;
                     }
-                    else if (GridProperties[position.x - 1, position.y].Color < Properties.BubbleColor.None && GridProperties[position.x - 1, position.y].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x - 1, position.y].Color < Properties.BubbleColor.Clear && GridProperties[position.x - 1, position.y].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x - 1, position.y].Color;
                     }
-                    else if (GridProperties[position.x + 1, position.y].Color < Properties.BubbleColor.None && GridProperties[position.x + 1, position.y].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x + 1, position.y].Color < Properties.BubbleColor.Clear && GridProperties[position.x + 1, position.y].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x + 1, position.y].Color;
                     }
-                    else if (GridProperties[position.x, position.y + 1].Color < Properties.BubbleColor.None && GridProperties[position.x, position.y + 1].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x, position.y + 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x, position.y + 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x, position.y + 1].Color;
                     }
-                    else if (GridProperties[position.x + 1, position.y + 1].Color < Properties.BubbleColor.None && GridProperties[position.x + 1, position.y + 1].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x + 1, position.y + 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x + 1, position.y + 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x + 1, position.y + 1].Color;
                     }
-                    else if (GridProperties[position.x, position.y - 1].Color < Properties.BubbleColor.None && GridProperties[position.x, position.y - 1].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x, position.y - 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x, position.y - 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x, position.y - 1].Color;
                     }
                     else return Properties.BubbleColor.None;
                 // Starts at (x-1, y). The two upper cells are probed last.
                 case 3: //Start with left
-                    if (GridProperties[position.x - 1, position.y].Color < Properties.BubbleColor.None && GridProperties[position.x - 1, position.y].Color != Properties.BubbleColor.Empty)
+                    if (GridProperties[position.x - 1, position.y].Color < Properties.BubbleColor.Clear && GridProperties[position.x - 1, position.y].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x - 1, position.y].Color;
                     }
-                    else if (GridProperties[position.x + 1, position.y].Color < Properties.BubbleColor.None && GridProperties[position.x + 1, position.y].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x + 1, position.y].Color < Properties.BubbleColor.Clear && GridProperties[position.x + 1, position.y].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x + 1, position.y].Color;
                     }
-                    else if (GridProperties[position.x, position.y + 1].Color < Properties.BubbleColor.None && GridProperties[position.x, position.y + 1].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x, position.y + 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x, position.y + 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x, position.y + 1].Color;
                     }
-                    else if (GridProperties[position.x + 1, position.y + 1].Color < Properties.BubbleColor.None && GridProperties[position.x + 1, position.y + 1].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x + 1, position.y + 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x + 1, position.y + 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x + 1, position.y + 1].Color;
                     }
-                    else if (GridProperties[position.x, position.y - 1].Color < Properties.BubbleColor.None && GridProperties[position.x, position.y - 1].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x, position.y - 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x, position.y - 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x, position.y - 1].Color;
                     }
-                    else if (GridProperties[position.x + 1, position.y - 1].Color < Properties.BubbleColor.None && GridProperties[position.x + 1, position.y - 1].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x + 1, position.y - 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x + 1, position.y - 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x + 1, position.y - 1].Color;
                     }
                     else return Properties.BubbleColor.None;
                 // Starts at (x+1, y). (x-1, y) is probed last.
                 case 4: //Start at right
-                    if (GridProperties[position.x + 1, position.y].Color < Properties.BubbleColor.None && GridProperties[position.x + 1, position.y].Color != Properties.BubbleColor.Empty)
+                    if (GridProperties[position.x + 1, position.y].Color < Properties.BubbleColor.Clear && GridProperties[position.x + 1, position.y].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x + 1, position.y].Color;
                     }
-                    else if (GridProperties[position.x, position.y + 1].Color < Properties.BubbleColor.None && GridProperties[position.x, position.y + 1].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x, position.y + 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x, position.y + 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x, position.y + 1].Color;
                     }
-                    else if (GridProperties[position.x + 1, position.y + 1].Color < Properties.BubbleColor.None && GridProperties[position.x + 1, position.y + 1].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x + 1, position.y + 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x + 1, position.y + 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x + 1, position.y + 1].Color;
                     }
-                    else if (GridProperties[position.x, position.y - 1].Color < Properties.BubbleColor.None && GridProperties[position.x, position.y - 1].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x, position.y - 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x, position.y - 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x, position.y - 1].Color;
                     }
-                    else if (GridProperties[position.x + 1, position.y - 1].Color < Properties.BubbleColor.None && GridProperties[position.x + 1, position.y - 1].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x + 1, position.y - 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x + 1, position.y - 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x + 1, position.y - 1].Color;
                     }
-                    else if (GridProperties[position.x - 1, position.y].Color < Properties.BubbleColor.None && GridProperties[position.x - 1, position.y].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x - 1, position.y].Color < Properties.BubbleColor.Clear && GridProperties[position.x - 1, position.y].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x - 1, position.y].Color;
                     }
                     else return Properties.BubbleColor.None;
                 // Starts at (x, y+1). The horizontal pair is probed last.
                 case 5: //Start at lower left
-                    if (GridProperties[position.x, position.y + 1].Color < Properties.BubbleColor.None && GridProperties[position.x, position.y + 1].Color != Properties.BubbleColor.Empty)
+                    if (GridProperties[position.x, position.y + 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x, position.y + 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x, position.y + 1].Color;
                     }
-                    else if (GridProperties[position.x + 1, position.y + 1].Color < Properties.BubbleColor.None && GridProperties[position.x + 1, position.y + 1].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x + 1, position.y + 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x + 1, position.y + 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x + 1, position.y + 1].Color;
                     }
-                    else if (GridProperties[position.x, position.y - 1].Color < Properties.BubbleColor.None && GridProperties[position.x, position.y - 1].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x, position.y - 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x, position.y - 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x, position.y - 1].Color;
                     }
-                    else if (GridProperties[position.x + 1, position.y - 1].Color < Properties.BubbleColor.None && GridProperties[position.x + 1, position.y - 1].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x + 1, position.y - 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x + 1, position.y - 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x + 1, position.y - 1].Color;
                     }
-                    else if (GridProperties[position.x - 1, position.y].Color < Properties.BubbleColor.None && GridProperties[position.x - 1, position.y].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x - 1, position.y].Color < Properties.BubbleColor.Clear && GridProperties[position.x - 1, position.y].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x - 1, position.y].Color;
                     }
-                    else if (GridProperties[position.x + 1, position.y].Color < Properties.BubbleColor.None && GridProperties[position.x + 1, position.y].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x + 1, position.y].Color < Properties.BubbleColor.Clear && GridProperties[position.x + 1, position.y].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x + 1, position.y].Color;
                     }
@@ -177,27 +177,27 @@ namespace StarterGame2D
                 // Starts at (x+1, y+1). Because r.Next(1, 6) never returns 6, this order is never
                 // used.
                 case 6: //Start at lower right
-                    if (GridProperties[position.x + 1, position.y + 1].Color < Properties.BubbleColor.None && GridProperties[position.x + 1, position.y + 1].Color != Properties.BubbleColor.Empty)
+                    if (GridProperties[position.x + 1, position.y + 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x + 1, position.y + 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x + 1, position.y + 1].Color;
                     }
-                    else if (GridProperties[position.x, position.y - 1].Color < Properties.BubbleColor.None && GridProperties[position.x, position.y - 1].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x, position.y - 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x, position.y - 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x, position.y - 1].Color;
                     }
-                    else if (GridProperties[position.x + 1, position.y - 1].Color < Properties.BubbleColor.None && GridProperties[position.x + 1, position.y - 1].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x + 1, position.y - 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x + 1, position.y - 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x + 1, position.y - 1].Color;
                     }
-                    else if (GridProperties[position.x - 1, position.y].Color < Properties.BubbleColor.None && GridProperties[position.x - 1, position.y].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x - 1, position.y].Color < Properties.BubbleColor.Clear && GridProperties[position.x - 1, position.y].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x - 1, position.y].Color;
                     }
-                    else if (GridProperties[position.x + 1, position.y].Color < Properties.BubbleColor.None && GridProperties[position.x + 1, position.y].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x + 1, position.y].Color < Properties.BubbleColor.Clear && GridProperties[position.x + 1, position.y].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x + 1, position.y].Color;
                     }
-                    else if (GridProperties[position.x, position.y + 1].Color < Properties.BubbleColor.None && GridProperties[position.x, position.y + 1].Color != Properties.BubbleColor.Empty)
+                    else if (GridProperties[position.x, position.y + 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x, position.y + 1].Color != Properties.BubbleColor.Empty)
                     {
                         return GridProperties[position.x, position.y + 1].Color;
                     }
@@ -220,17 +220,24 @@ namespace StarterGame2D
             // be set before CheckAdjacentBubbles runs, and it is overwritten on every call.
             ColorToExplode = positionToExplode.Color; //Start off with color of event bubble
 
-            // A bomb clears its neighbours whatever their colour and skips the match search.
-            // ExplodeList is therefore left as it was, so Explode and Score would reuse the
-            // previous list if they were called afterwards.
+            // A fresh list is made for each search, so Score counts only this match.
+            ExplodeList = new List<GridVertex>();
+
+            // A bomb clears its neighbours whatever their colour and skips the match search, so
+            // its list stays empty and the caller takes the lone-bomb path.
             if (ColorToExplode == Properties.BubbleColor.Bomb)
             { //special case for black holes
                 BombExplosion(positionToExplode, x, y);
                 return;
             }
 
-            // A fresh list is made for each search, so Score counts only this match.
-            ExplodeList = new List<GridVertex>();
+            // A rainbow takes the colour of a plain neighbour and matches as that colour.
+            if (ColorToExplode == Properties.BubbleColor.Rainbow)
+            {
+                ColorToExplode = RainbowSetBubbleColor(new GridVertex(x, y));
+                if (ColorToExplode != Properties.BubbleColor.None)
+                    GridProperties[x, y].Color = ColorToExplode;
+            }
 
             // Both loops start at 1. Row 0 and column 0 are never reset, so they must never be
             // marked Checked or be part of a match.
@@ -268,7 +275,7 @@ namespace StarterGame2D
             // The Checked flag is set before recursion, so each cell is visited at most once. This
             // is what stops the search from cycling around a ring of bubbles. Recursion depth can
             // reach the size of the matched group.
-            if (GridProperties[x, y].Color < Properties.BubbleColor.None && GridProperties[x, y].Color != Properties.BubbleColor.Empty)
+            if (GridProperties[x, y].Color < Properties.BubbleColor.Clear && GridProperties[x, y].Color != Properties.BubbleColor.Empty)
             { //explode only bubbles that are real and of the explode color
                 //check bubbles horizontally adjacent
                 if (GridProperties[x - 1, y].Real == true && GridProperties[x - 1, y].Checked == false && GridProperties[x - 1, y].Color == ColorToExplode)
@@ -371,19 +378,19 @@ namespace StarterGame2D
             GridProperties[x, y].Checked = false;
 
             //Explode all adjacent bubbles that aren't bombs or empty
-            if ((GridProperties[x - 1, y].Color <= Properties.BubbleColor.None && GridProperties[x - 1, y].Color != Properties.BubbleColor.Empty) || GridProperties[x - 1, y].Color == Properties.BubbleColor.Solid)
+            if ((GridProperties[x - 1, y].Color <= Properties.BubbleColor.White && GridProperties[x - 1, y].Color != Properties.BubbleColor.Empty) || GridProperties[x - 1, y].Color == Properties.BubbleColor.Solid)
             {
                 ExplodeBubble(x - 1, y);
             }
-            if ((GridProperties[x + 1, y].Color <= Properties.BubbleColor.None && GridProperties[x + 1, y].Color != Properties.BubbleColor.Empty) || GridProperties[x + 1, y].Color == Properties.BubbleColor.Solid)
+            if ((GridProperties[x + 1, y].Color <= Properties.BubbleColor.White && GridProperties[x + 1, y].Color != Properties.BubbleColor.Empty) || GridProperties[x + 1, y].Color == Properties.BubbleColor.Solid)
             {
                 ExplodeBubble(x + 1, y);
             }
-            if ((GridProperties[x, y - 1].Color <= Properties.BubbleColor.None && GridProperties[x, y - 1].Color != Properties.BubbleColor.Empty) || GridProperties[x, y - 1].Color == Properties.BubbleColor.Solid)
+            if ((GridProperties[x, y - 1].Color <= Properties.BubbleColor.White && GridProperties[x, y - 1].Color != Properties.BubbleColor.Empty) || GridProperties[x, y - 1].Color == Properties.BubbleColor.Solid)
             {
                 ExplodeBubble(x, y - 1);
             }
-            if ((GridProperties[x, y + 1].Color <= Properties.BubbleColor.None && GridProperties[x, y + 1].Color != Properties.BubbleColor.Empty) || GridProperties[x, y + 1].Color == Properties.BubbleColor.Solid)
+            if ((GridProperties[x, y + 1].Color <= Properties.BubbleColor.White && GridProperties[x, y + 1].Color != Properties.BubbleColor.Empty) || GridProperties[x, y + 1].Color == Properties.BubbleColor.Solid)
             {
                 ExplodeBubble(x, y + 1);
             }
@@ -391,22 +398,22 @@ namespace StarterGame2D
             // diagonals at x+1, even rows at x-1.
             if (y % 2 != 0)
             {
-                if ((GridProperties[x + 1, y - 1].Color <= Properties.BubbleColor.None && GridProperties[x + 1, y - 1].Color != Properties.BubbleColor.Empty) || GridProperties[x + 1, y - 1].Color == Properties.BubbleColor.Solid)
+                if ((GridProperties[x + 1, y - 1].Color <= Properties.BubbleColor.White && GridProperties[x + 1, y - 1].Color != Properties.BubbleColor.Empty) || GridProperties[x + 1, y - 1].Color == Properties.BubbleColor.Solid)
                 {
                     ExplodeBubble(x + 1, y - 1);
                 }
-                if ((GridProperties[x + 1, y + 1].Color <= Properties.BubbleColor.None && GridProperties[x + 1, y + 1].Color != Properties.BubbleColor.Empty) || GridProperties[x + 1, y + 1].Color == Properties.BubbleColor.Solid)
+                if ((GridProperties[x + 1, y + 1].Color <= Properties.BubbleColor.White && GridProperties[x + 1, y + 1].Color != Properties.BubbleColor.Empty) || GridProperties[x + 1, y + 1].Color == Properties.BubbleColor.Solid)
                 {
                     ExplodeBubble(x + 1, y + 1);
                 }
             }
             else
             {
-                if ((GridProperties[x - 1, y - 1].Color <= Properties.BubbleColor.None && GridProperties[x - 1, y - 1].Color != Properties.BubbleColor.Empty) || GridProperties[x - 1, y - 1].Color == Properties.BubbleColor.Solid)
+                if ((GridProperties[x - 1, y - 1].Color <= Properties.BubbleColor.White && GridProperties[x - 1, y - 1].Color != Properties.BubbleColor.Empty) || GridProperties[x - 1, y - 1].Color == Properties.BubbleColor.Solid)
                 {
                     ExplodeBubble(x - 1, y - 1);
                 }
-                if ((GridProperties[x - 1, y + 1].Color <= Properties.BubbleColor.None && GridProperties[x - 1, y + 1].Color != Properties.BubbleColor.Empty) || GridProperties[x - 1, y + 1].Color == Properties.BubbleColor.Solid)
+                if ((GridProperties[x - 1, y + 1].Color <= Properties.BubbleColor.White && GridProperties[x - 1, y + 1].Color != Properties.BubbleColor.Empty) || GridProperties[x - 1, y + 1].Color == Properties.BubbleColor.Solid)
                 {
                     ExplodeBubble(x - 1, y + 1);
                 }

@@ -21,8 +21,6 @@ using GarageGames.Torque.T2D;
 using StarterGame2D;
 using BubbleGridLibrary;
 
-//New Libraries specific for this Title
-using StarterGame2D.DisplayClasses;
 
 namespace StarterGame2D
 {

@@ -11,6 +11,7 @@ namespace StarterGame2D
         public enum BubbleColor
         {
             None,
+            Empty = None,
             Red,
             Blue,
             Green,
