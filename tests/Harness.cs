@@ -1,16 +1,16 @@
 using System;
-using System.Collections.Concurrent;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using GarageGames.Torque.Core;
 using GarageGames.Torque.Sim;
 using GarageGames.Torque.T2D;
 using GarageGames.Torque.XNA;
-using Microsoft.Xna.Framework.GamerServices;
 using StarterGame2D;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
@@ -28,6 +28,12 @@ namespace Tests
         private Exception _failure;
 
         public int Ticks { get; private set; }
+
+        /// <summary>Whether the bubble templates of the level scene are registered before the run.</summary>
+        public virtual bool Templates { get { return true; } }
+
+        /// <summary>What starts the run: the program, unless a driver runs the bare engine.</summary>
+        public virtual void Main() { Game.Main(); }
 
         protected abstract void Script();
 
@@ -106,55 +112,67 @@ namespace Tests
 
     public static class Harness
     {
-        private static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
-
         public const int Start = 16, Back = 32, LeftShoulder = 256, A = 1024, B = 2048, X = 4096, Y = 8192;
         public const int StickX = 16384, StickY = 32768, Up = 65536, Down = 131072, Left = 262144, Right = 524288;
 
-        static Harness()
+        /// <summary>
+        /// Runs the driver in a process of its own (MonoGame takes one game window per run, and the
+        /// game keeps its state in statics), with the save folder and console input given.
+        /// </summary>
+        public static string Play<T>(string saveFolder = null, string input = "", params string[] args) where T : Driver
         {
-            // MonoGame keeps to the thread of its first game, so every run goes through this one.
-            new Thread(() => { foreach (Action work in Work.GetConsumingEnumerable()) work(); }) { IsBackground = true }.Start();
-        }
-
-        /// <summary>Starts the program (or another main) with the driver and the templates, and waits for the end.</summary>
-        public static void Play(Driver driver, bool templates = true, Action main = null)
-        {
-            Exception error = null;
-            ManualResetEventSlim done = new ManualResetEventSlim();
-            Work.Add(() =>
+            saveFolder = saveFolder ?? NewSaveFolder();
+            ProcessStartInfo start = new ProcessStartInfo("dotnet")
             {
-                try
-                {
-                    Reset();
-                    if (templates)
-                        RegisterTemplates();
-                    ProcessList.Instance.AddTickCallback(driver);
-                    (main ?? Game.Main)();
-                }
-                catch (Exception e) { error = e; }
-                done.Set();
-            });
-            done.Wait();
-            if (error != null)
-                throw new Exception("the run failed", error);
-            driver.Rethrow();
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            };
+            start.ArgumentList.Add(typeof(Harness).Assembly.Location);
+            start.ArgumentList.Add(typeof(T).FullName);
+            foreach (string arg in args)
+                start.ArgumentList.Add(arg);
+            start.Environment["XDG_DATA_HOME"] = saveFolder;
+            using (Process process = Process.Start(start))
+            {
+                process.StandardInput.Write(input);
+                process.StandardInput.Close();
+                Task<string> error = process.StandardError.ReadToEndAsync();
+                string output = process.StandardOutput.ReadToEnd();
+                Assert.True(process.WaitForExit(300000), "the run did not end");
+                Assert.True(process.ExitCode == 0, output + error.Result);
+                return output;
+            }
         }
 
-        /// <summary>A fresh save folder and the state a new process starts with.</summary>
-        public static string Reset()
+        public static string NewSaveFolder()
         {
-            string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString());
-            Directory.CreateDirectory(data);
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", data);
-            Guide.SimulateTrialMode = true;
-            Properties.State = Properties.GameState.Menu;
-            Properties.Type = Properties.GameType.Puzzle;
-            Properties.AutoSave = false;
-            Properties.CurrentLevel = 1;
-            Properties.Score = 0;
-            Properties.EndlessLevel = 0;
-            return data;
+            string folder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        /// <summary>The child process: runs one driver with the program and reports how it went.</summary>
+        public static int Main(string[] args)
+        {
+            try
+            {
+                Type type = typeof(Harness).Assembly.GetType(args[0]);
+                Driver driver = (Driver)(args.Length > 1
+                    ? Activator.CreateInstance(type, new object[] { args.Skip(1).ToArray() })
+                    : Activator.CreateInstance(type));
+                if (driver.Templates)
+                    RegisterTemplates();
+                ProcessList.Instance.AddTickCallback(driver);
+                driver.Main();
+                driver.Rethrow();
+                return 0;
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e);
+                return 1;
+            }
         }
 
         /// <summary>The bubble templates a level scene holds: "RedSuper" and so on, each with its colour.</summary>

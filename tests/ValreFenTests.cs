@@ -29,6 +29,10 @@ namespace Tests
         {
             private readonly ControllerManager _controllers = new ControllerManager();
 
+            public override bool Templates { get { return false; } }
+
+            public override void Main() { new TorqueGame().Run(); }
+
             protected override void Script()
             {
                 GarageGames.Torque.Sim.InputMap map = Players.Instance.GetPlayer(0).InputMap;
@@ -49,7 +53,7 @@ namespace Tests
         [Fact]
         public void AnyKeyRecordsWhichPadPressed()
         {
-            Harness.Play(new AnyKeyDriver(), templates: false, main: () => new TorqueGame().Run());
+            Harness.Play<AnyKeyDriver>();
         }
     }
 
@@ -58,7 +62,7 @@ namespace Tests
         [Fact]
         public void APlayersSaveLoadsBackIntoThatPlayersSlot()
         {
-            Harness.Reset();
+            System.Environment.SetEnvironmentVariable("XDG_DATA_HOME", Harness.NewSaveFolder());
             DataManager manager = new DataManager("Game", 4, false, false, true);
             Assert.False(manager.SaveDataExists(2, "GameData"));
 
@@ -80,7 +84,7 @@ namespace Tests
         [Fact]
         public void ResetRestoresDefaultsAndAPlayerOutOfRangeIsRefused()
         {
-            Harness.Reset();
+            System.Environment.SetEnvironmentVariable("XDG_DATA_HOME", Harness.NewSaveFolder());
             DataManager manager = new DataManager("Game", 4, false, false, true);
             manager.data[1].SoundVolume = 0;
             manager.data[3].AvailableLevel[5] = true;
