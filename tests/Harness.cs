@@ -26,6 +26,7 @@ namespace Tests
         private Thread _thread;
         private volatile bool _done;
         private Exception _failure;
+        private string _waiting;
 
         public int Ticks { get; private set; }
 
@@ -43,10 +44,12 @@ namespace Tests
             // Time runs fast but for a bubble in flight, whose path depends on the tick's length.
             bool flying = TorqueObjectDatabase.Instance.FindObject<T2DSceneObject>("ShotBubble") != null;
             TorqueEngineComponent.Instance.Game.TargetElapsedTime = TimeSpan.FromMilliseconds(flying ? 16 : 1);
-            if (_done || !_until())
+            if (_done)
                 return;
-            if (Ticks > 60000)
-                _failure = new TimeoutException("the script did not finish");
+            if (Ticks > 20000)
+                _failure = new TimeoutException("the script did not finish; it waited at\n" + _waiting);
+            else if (!_until())
+                return;
             else if (_thread == null)
             {
                 _thread = new Thread(Body) { IsBackground = true };
@@ -79,11 +82,22 @@ namespace Tests
         {
             if (_failure != null)
                 throw new Exception("script failed at tick " + Ticks, _failure);
-            Assert.True(_done, "the run ended before the script did");
+            Assert.True(_done || _exitExpected, "the run ended before the script did");
+        }
+
+        private volatile bool _exitExpected;
+
+        /// <summary>Waits for the program to end by itself.</summary>
+        protected void ExpectExit()
+        {
+            _exitExpected = true;
+            WaitTicks(300);
+            Assert.Fail("the program did not end");
         }
 
         protected void WaitUntil(Func<bool> condition)
         {
+            _waiting = new StackTrace(1, true).ToString();
             _until = condition;
             _yielded.Release();
             _resume.Wait();
@@ -135,13 +149,36 @@ namespace Tests
             start.Environment["XDG_DATA_HOME"] = saveFolder;
             using (Process process = Process.Start(start))
             {
+                Task<string> output = process.StandardOutput.ReadToEndAsync();
+                Task<string> error = process.StandardError.ReadToEndAsync();
                 process.StandardInput.Write(input);
                 process.StandardInput.Close();
-                Task<string> error = process.StandardError.ReadToEndAsync();
-                string output = process.StandardOutput.ReadToEnd();
-                Assert.True(process.WaitForExit(300000), "the run did not end");
-                Assert.True(process.ExitCode == 0, output + error.Result);
-                return output;
+                if (!process.WaitForExit(120000))
+                    process.Kill(true);
+                process.WaitForExit();
+                Assert.True(process.ExitCode == 0, output.Result + error.Result);
+                return output.Result;
+            }
+        }
+
+        /// <summary>The last scene loaded, as the stand-in prints it: what a person sees of the screens.</summary>
+        public static volatile string Scene = "";
+
+        private class SceneWatch : TextWriter
+        {
+            private readonly TextWriter _out;
+
+            public SceneWatch(TextWriter output) { _out = output; }
+
+            public override System.Text.Encoding Encoding { get { return _out.Encoding; } }
+
+            public override void Write(char value) { _out.Write(value); }
+
+            public override void WriteLine(string value)
+            {
+                if (value != null && value.StartsWith("Scene loaded: "))
+                    Scene = Path.GetFileNameWithoutExtension(value.Replace('\\', '/'));
+                _out.WriteLine(value);
             }
         }
 
@@ -161,6 +198,7 @@ namespace Tests
                 Driver driver = (Driver)(args.Length > 1
                     ? Activator.CreateInstance(type, new object[] { args.Skip(1).ToArray() })
                     : Activator.CreateInstance(type));
+                Console.SetOut(new SceneWatch(Console.Out));
                 if (driver.Templates)
                     RegisterTemplates();
                 ProcessList.Instance.AddTickCallback(driver);

@@ -149,6 +149,8 @@ namespace GarageGames.Torque.Sim
         private readonly Dictionary<(int, int), (MakeDelegate, BreakDelegate)> _commands = new Dictionary<(int, int), (MakeDelegate, BreakDelegate)>();
         private readonly Dictionary<(int, int), ActionDelegate> _actions = new Dictionary<(int, int), ActionDelegate>();
         private readonly Dictionary<(int, int), (MoveMapTypes, int)> _moves = new Dictionary<(int, int), (MoveMapTypes, int)>();
+        private readonly HashSet<(int, int)> _actionsDown = new HashSet<(int, int)>();
+        private readonly HashSet<(int, int)> _commandsDown = new HashSet<(int, int)>();
 
         public void BindCommand(int device, int objectId, MakeDelegate make, BreakDelegate brk)
         {
@@ -251,19 +253,30 @@ namespace GarageGames.Torque.Sim
             return (control == null ? new InputMap[0] : new[] { control.InputMap }).Concat(PlayerManager.Instance.Maps);
         }
 
+        /// <summary>A release reaches only the bindings that had the press, so a button that opens a screen
+        /// does not also act on the bindings that screen makes before it is let go.</summary>
         private void Fire((int, int) key, bool pressed)
         {
             (MakeDelegate, BreakDelegate) command;
             ActionDelegate action;
-            if (_actions.TryGetValue(key, out action))
-                action(pressed ? 1f : 0f);
-            if (_commands.TryGetValue(key, out command))
+            if (pressed)
             {
-                if (pressed && command.Item1 != null)
-                    command.Item1();
-                if (!pressed && command.Item2 != null)
-                    command.Item2();
+                if (_actions.TryGetValue(key, out action))
+                {
+                    _actionsDown.Add(key);
+                    action(1f);
+                }
+                if (_commands.TryGetValue(key, out command))
+                {
+                    _commandsDown.Add(key);
+                    command.Item1?.Invoke();
+                }
+                return;
             }
+            if (_actionsDown.Remove(key) && _actions.TryGetValue(key, out action))
+                action(0f);
+            if (_commandsDown.Remove(key) && _commands.TryGetValue(key, out command))
+                command.Item2?.Invoke();
         }
 
         internal void FillMove(Move move)
