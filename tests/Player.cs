@@ -107,10 +107,15 @@ namespace Tests
             return saves[0];
         }
 
-        /// <summary>Writes a save where the program keeps it, by letting the program make it first.</summary>
-        public static void WriteSave(string folder, Data.GameData data)
+        /// <summary>Writes a save where the program keeps it, after letting the program make it.</summary>
+        public static void MakeSave(string folder, Data.GameData data)
         {
             Harness.Play<CreateSave>(folder);
+            WriteSave(folder, data);
+        }
+
+        public static void WriteSave(string folder, Data.GameData data)
+        {
             using (Stream stream = File.Create(SavePath(folder)))
                 Serializer.Serialize(stream, data);
         }

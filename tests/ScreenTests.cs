@@ -55,7 +55,13 @@ namespace Tests
         }
 
         [Fact]
-        public void AnyPadPicksItselfAndStartCreatesASave() { Play<StartPicksThePad>(); }
+        public void AnyPadPicksItselfAndStartCreatesASave()
+        {
+            string folder = NewSaveFolder();
+            Play<StartPicksThePad>(folder);
+            // Unpaid, the save is only pretended: nothing is written.
+            Assert.Empty(System.IO.Directory.GetFiles(folder, "*", System.IO.SearchOption.AllDirectories));
+        }
 
         private class YGoesOnWithoutASave : Player
         {
@@ -87,10 +93,14 @@ namespace Tests
         }
 
         [Fact]
-        public void WhenPaidAPressLoadsTheSave()
+        public void WhenPaidAStartWritesTheSaveAndALaterPressLoadsIt()
         {
             string folder = NewSaveFolder();
-            Data.GameData data = new Data.GameData { MusicVolume = 1 };
+            Play<Player.CreateSave>(folder);
+            Data.GameData data = Player.ReadSave(folder);
+            Assert.Equal(3, data.MusicVolume);
+            Assert.Equal("No Name", data.Name[0]);
+            data.MusicVolume = 1;
             data.AvailableLevel[7] = true;
             Player.WriteSave(folder, data);
             Play<PaidStartLoadsTheSave>(folder);
@@ -183,7 +193,7 @@ namespace Tests
             Data.GameData data = new Data.GameData();
             for (int level = 1; level <= 7; level++)
                 data.AvailableLevel[level] = true;
-            Player.WriteSave(folder, data);
+            Player.MakeSave(folder, data);
             Play<LevelSelect>(folder);
         }
 

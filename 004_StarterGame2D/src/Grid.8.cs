@@ -93,7 +93,8 @@ namespace StarterGame2D
             Right
         }
 
-        private static int currentTrueLevel = 0;
+        // The endless level count, which the endless options reset as Properties.EndlessLevel.
+        private static int currentTrueLevel { get { return Properties.EndlessLevel; } set { Properties.EndlessLevel = value; } }
         // this is use to decide if the user has enough bubbles to clear out the needed
         //  amount of points.
         public static int[] CurrentLevel = new int[26];
