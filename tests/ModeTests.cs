@@ -123,10 +123,7 @@ namespace Tests
         {
             protected override void Script()
             {
-                Guide.SimulateTrialMode = false;
-                WaitScene("start");
-                Press(A);
-                WaitScene("mainMenu");
+                ToMainMenuWithSave();
                 Press(A);
                 WaitScene("levelSelect");
                 Press(A);
@@ -217,40 +214,14 @@ namespace Tests
         {
             protected override void Script()
             {
-                Guide.SimulateTrialMode = false;
-                WaitScene("start");
-                Press(A);
-                WaitScene("mainMenu");
+                ToMainMenuWithSave();
                 Assert.Equal("Main", Game.Instance.se.CurrentSong);
                 Assert.Equal(0.25f, Volume(Game.Instance.se.MC));
                 Assert.Equal(0.5f, Volume(Game.Instance.se.SFC));
 
-                Press(A);
-                WaitScene("levelSelect");
-                Press(A);
-                WaitScene("level");
-                Assert.Equal("01", Game.Instance.se.CurrentSong);
-                ToMenu();
-
-                Press(A);
-                WaitScene("levelSelect");
-                for (int row = 1; row <= 3; row++)
-                    Press(Down);
-                Press(A);
-                WaitScene("level");
-                Assert.Equal(31, Properties.CurrentLevel);
-                Assert.Equal("02", Game.Instance.se.CurrentSong);
-                ToMenu();
-
-                Press(A);
-                WaitScene("levelSelect");
-                for (int row = 1; row <= 6; row++)
-                    Press(Down);
-                Press(A);
-                WaitScene("level");
-                Assert.Equal(61, Properties.CurrentLevel);
-                Assert.Equal("03", Game.Instance.se.CurrentSong);
-                ToMenu();
+                Level(0, 1, "01");
+                Level(3, 31, "02");
+                Level(6, 61, "03");
 
                 Choose(60);
                 WaitScene("endlessOptions");
@@ -259,8 +230,17 @@ namespace Tests
                 Assert.Equal("Endless", Game.Instance.se.CurrentSong);
             }
 
-            private void ToMenu()
+            /// <summary>Down the level select, a level and its music, then back to the menu.</summary>
+            private void Level(int downs, int level, string song)
             {
+                Press(A);
+                WaitScene("levelSelect");
+                for (int row = 1; row <= downs; row++)
+                    Press(Down);
+                Press(A);
+                WaitScene("level");
+                Assert.Equal(level, Properties.CurrentLevel);
+                Assert.Equal(song, Game.Instance.se.CurrentSong);
                 WaitUntil(() => Properties.State == Properties.GameState.Gameplay);
                 Press(Start);
                 Press(Back);

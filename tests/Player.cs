@@ -29,6 +29,15 @@ namespace Tests
             WaitScene("mainMenu");
         }
 
+        /// <summary>Paid, with a save: a press at the start screen loads it and opens the main menu.</summary>
+        protected void ToMainMenuWithSave()
+        {
+            Microsoft.Xna.Framework.GamerServices.Guide.SimulateTrialMode = false;
+            WaitScene("start");
+            Press(A);
+            WaitScene("mainMenu");
+        }
+
         /// <summary>Holds the stick toward an angle (degrees clockwise from up) until the cannon points there.</summary>
         protected void Turn(float angle)
         {

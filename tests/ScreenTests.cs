@@ -167,10 +167,7 @@ namespace Tests
         {
             protected override void Script()
             {
-                Guide.SimulateTrialMode = false;
-                WaitScene("start");
-                Press(A);
-                WaitScene("mainMenu");
+                ToMainMenuWithSave();
                 Press(A);
                 WaitScene("levelSelect");
                 Assert.Equal(1f, Find<T2DStaticSprite>("2.2").VisibilityLevel);
