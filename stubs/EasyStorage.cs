@@ -15,9 +15,8 @@ namespace EasyStorage
 
     public static class EasyStorageSettings
     {
-        public static Language[] SupportedLanguages { get; private set; }
-
-        public static void SetSupportedLanguages(params Language[] languages) { SupportedLanguages = languages; }
+        /// <summary>The languages of the device prompts; there are no prompts here to word.</summary>
+        public static void SetSupportedLanguages(params Language[] languages) { }
     }
 
     public enum SaveDeviceEventResponse

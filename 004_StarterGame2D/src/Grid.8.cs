@@ -94,7 +94,11 @@ namespace StarterGame2D
         }
 
         // The endless level count, which the endless options reset as Properties.EndlessLevel.
-        private static int currentTrueLevel { get { return Properties.EndlessLevel; } set { Properties.EndlessLevel = value; } }
+        private static int currentTrueLevel
+        {
+            get { return Properties.EndlessLevel; }
+            set { Properties.EndlessLevel = value; }
+        }
         // this is use to decide if the user has enough bubbles to clear out the needed
         //  amount of points.
         public static int[] CurrentLevel = new int[26];

@@ -232,9 +232,7 @@ namespace GarageGames.Torque.Core
     {
         public TorqueXmlSchemaTypeAttribute() { }
 
-        public TorqueXmlSchemaTypeAttribute(TorqueSchemaDataType type) { DataType = type; }
-
-        public TorqueSchemaDataType DataType { get; }
+        public TorqueXmlSchemaTypeAttribute(TorqueSchemaDataType type) { }
     }
 
     public enum TorqueSchemaDataType

@@ -114,7 +114,7 @@ namespace GarageGames.Torque.T2D
 
     public class T2DParticleEffect : T2DAnimatedSprite
     {
-        public bool EffectPlaying { get; private set; }
+        internal bool EffectPlaying { get; private set; }
 
         public void PlayEffect(bool resetEffect) { EffectPlaying = true; }
 
