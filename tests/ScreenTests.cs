@@ -19,6 +19,11 @@ namespace Tests
                 WaitScene("splashScreen");
                 WaitScene("start");
                 Assert.True(Ticks > 700, "the splash sequence was cut short");
+                // "Press" blinks: 81 ticks shown, 21 hidden.
+                WaitUntil(() => !Find<T2DStaticSprite>("Press").Visible);
+                int hidden = Ticks;
+                WaitUntil(() => Find<T2DStaticSprite>("Press").Visible);
+                Assert.Equal(21, Ticks - hidden);
                 ToMainMenu();
             }
         }
