@@ -25,6 +25,9 @@ namespace Tests
                 WaitUntil(() => Find<T2DStaticSprite>("Press").Visible);
                 Assert.Equal(21, Ticks - hidden);
                 ToMainMenu();
+                // Y went on without a save, so without autosave, on pad 0.
+                Assert.False(Properties.AutoSave);
+                Assert.Equal(0, FBEngine.playerManager.OnlyPlayer);
             }
         }
 
@@ -67,19 +70,6 @@ namespace Tests
             // Unpaid, the save is only pretended: nothing is written.
             Assert.Empty(System.IO.Directory.GetFiles(folder, "*", System.IO.SearchOption.AllDirectories));
         }
-
-        private class YGoesOnWithoutASave : Player
-        {
-            protected override void Script()
-            {
-                ToMainMenu();
-                Assert.False(Properties.AutoSave);
-                Assert.Equal(0, FBEngine.playerManager.OnlyPlayer);
-            }
-        }
-
-        [Fact]
-        public void YOnTheDataPromptGoesOnWithoutASave() { Play<YGoesOnWithoutASave>(); }
 
         /// <summary>Paid, with a save: the press loads it and goes straight to the main menu.</summary>
         private class PaidStartLoadsTheSave : Player
