@@ -18,11 +18,7 @@ namespace Tests
         {
             protected override void Script()
             {
-                ToMainMenu();
-                Choose(120);
-                WaitScene("endlessOptions");
-                Press(A);
-                WaitUntil(() => Properties.State == Properties.GameState.Gameplay);
+                ToEndlessOptionsLevel(120, 1);
                 Assert.Equal(60, Clock);
                 WaitUntil(() => Clock == 59);
                 int step = Ticks;
@@ -62,11 +58,7 @@ namespace Tests
 
             protected override void Script()
             {
-                ToMainMenu();
-                Choose(120);
-                WaitScene("endlessOptions");
-                Press(A);
-                WaitUntil(() => Properties.State == Properties.GameState.Gameplay);
+                ToEndlessOptionsLevel(120, 1);
                 Turn(180);
                 ShootAt(0, 5, 8);
                 Assert.InRange(Clock, 60, 61);
@@ -84,12 +76,7 @@ namespace Tests
         {
             protected override void Script()
             {
-                ToMainMenu();
-                Choose(60);
-                WaitScene("endlessOptions");
-                Press(Right);
-                Press(A);
-                WaitUntil(() => Properties.State == Properties.GameState.Gameplay);
+                ToEndlessOptionsLevel(60, 2);
                 Assert.True(Find<T2DStaticSprite>("BumperLeftRight").CollisionsEnabled);
                 Assert.False(Find<T2DStaticSprite>("BumperTopBottom").CollisionsEnabled);
                 Assert.True(Find<T2DAnimatedSprite>("TimeGauge").AnimationPaused);

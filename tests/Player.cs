@@ -72,6 +72,18 @@ namespace Tests
             WaitUntil(() => Properties.State == Properties.GameState.Gameplay);
         }
 
+        /// <summary>From the start through the endless options, with a wall type, into play.</summary>
+        protected void ToEndlessOptionsLevel(float mode, int wallType)
+        {
+            ToMainMenu();
+            Choose(mode);
+            WaitScene("endlessOptions");
+            for (int wall = 1; wall < wallType; wall++)
+                Press(Right);
+            Press(A);
+            WaitUntil(() => Properties.State == Properties.GameState.Gameplay);
+        }
+
         protected static Color ColorOf(string name)
         {
             return Find<T2DSceneObject>(name).Components.FindComponent<Bubble>().Color;
