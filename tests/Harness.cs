@@ -133,7 +133,7 @@ namespace Tests
         /// Runs the driver in a process of its own (MonoGame takes one game window per run, and the
         /// game keeps its state in statics), with the save folder and console input given.
         /// </summary>
-        public static string Play<T>(string saveFolder = null, string input = "", params string[] args) where T : Driver
+        public static void Play<T>(string saveFolder = null, string input = "", params string[] args) where T : Driver
         {
             saveFolder = saveFolder ?? NewSaveFolder();
             ProcessStartInfo start = new ProcessStartInfo("dotnet")
@@ -157,7 +157,6 @@ namespace Tests
                     process.Kill(true);
                 process.WaitForExit();
                 Assert.True(process.ExitCode == 0, output.Result + error.Result);
-                return output.Result;
             }
         }
 

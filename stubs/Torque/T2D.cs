@@ -112,13 +112,12 @@ namespace GarageGames.Torque.T2D
         }
     }
 
+    /// <summary>With no renderer there are no particles to start or stop.</summary>
     public class T2DParticleEffect : T2DAnimatedSprite
     {
-        internal bool EffectPlaying { get; private set; }
+        public void PlayEffect(bool resetEffect) { }
 
-        public void PlayEffect(bool resetEffect) { EffectPlaying = true; }
-
-        public void StopEffect(bool waitForParticles) { EffectPlaying = false; }
+        public void StopEffect(bool waitForParticles) { }
     }
 
     public class T2DAnimationData : TorqueObject { }
