@@ -35,8 +35,10 @@ namespace Tests
 
                 WaitUntil(() => Properties.State == Properties.GameState.GameOver);
                 Assert.Equal(0, Clock);
+                // The shot may have popped a big group: a score over the lowest entry goes to the table.
+                bool beaten = Properties.Score > Game.Instance.dataGame.TimeAttackHighScore[0];
                 Press(A);
-                WaitScene("mainMenu");
+                WaitScene(beaten ? "highScoreEnter" : "mainMenu");
             }
         }
 
@@ -115,7 +117,7 @@ namespace Tests
                 WaitScene("levelSelect");
                 Press(A);
                 WaitUntil(() => Properties.State == Properties.GameState.Gameplay);
-                Load(Color.Red);
+                Load(Color.Red, Color.Bomb);
                 Shoot(0);
                 while (Properties.State != Properties.GameState.GameOver)
                     Shoot(180);

@@ -99,17 +99,21 @@ namespace Tests
             WaitTicks(60);
         }
 
-        /// <summary>Brings a bubble of the colour into the cannon by the swaps, firing others away (down).</summary>
-        protected void Load(Color color)
+        /// <summary>
+        /// Brings a bubble of one of the colours into the cannon by the swaps, firing others away
+        /// (down), and tells which it is. Few are fired, since every sixth shot moves the grid in.
+        /// </summary>
+        protected Color Load(params Color[] colors)
         {
-            for (int tries = 0; tries < 4 && ColorOf("ShootBubble") != color; tries++)
+            for (int tries = 0; tries < 4 && Array.IndexOf(colors, ColorOf("ShootBubble")) < 0; tries++)
             {
-                if (ColorOf("XBubble") == color) Press(X);
-                else if (ColorOf("YBubble") == color) Press(Y);
-                else if (ColorOf("BBubble") == color) Press(B);
+                if (Array.IndexOf(colors, ColorOf("XBubble")) >= 0) Press(X);
+                else if (Array.IndexOf(colors, ColorOf("YBubble")) >= 0) Press(Y);
+                else if (Array.IndexOf(colors, ColorOf("BBubble")) >= 0) Press(B);
                 else Shoot(180);
             }
-            Assert.Equal(color, ColorOf("ShootBubble"));
+            Assert.Contains(ColorOf("ShootBubble"), colors);
+            return ColorOf("ShootBubble");
         }
 
         protected static float Volume(AudioCategory category)

@@ -164,7 +164,7 @@ namespace Tests
             protected override void Script()
             {
                 ToLevel();
-                Load(Color.Red);
+                Load(Color.Red, Color.Bomb);
                 Shoot(0);
                 Assert.Equal(Color.None, Grid.GridProperties[15, 10].Color);
                 Assert.Equal(Color.None, Grid.GridProperties[16, 10].Color);
@@ -175,17 +175,21 @@ namespace Tests
         }
 
         [Fact]
-        public void ALandedBubblePopsThreeOfItsColourAndScores() { Play<Pop>(); }
+        public void ALandedRedOrBombPopsTheRedPairAndScores() { Play<Pop>(); }
 
         private class Miss : Player
         {
             protected override void Script()
             {
                 ToLevel();
-                Load(Color.Blue);
+                // A blue fired up lands by the reds, a red fired left by the blues.
+                Color loaded = Load(Color.Blue, Color.Red);
                 int gauge = Gauge;
-                Shoot(0);
-                Assert.Equal(Color.Blue, Grid.GridProperties[15, 11].Color);
+                Shoot(loaded == Color.Blue ? 0 : 270);
+                if (loaded == Color.Blue)
+                    Assert.Equal(Color.Blue, Grid.GridProperties[15, 11].Color);
+                else
+                    Assert.Equal(Color.Red, Grid.GridProperties[11, 15].Color);
                 Assert.Equal(gauge + 1, Gauge);
                 Assert.Equal(5, Grid.Bubbles.Count);
             }
@@ -224,9 +228,9 @@ namespace Tests
             protected override void Script()
             {
                 ToLevel();
-                Load(Color.Red);
+                Load(Color.Red, Color.Bomb);
                 Shoot(0);
-                Load(Color.Blue);
+                Load(Color.Blue, Color.Bomb);
                 Shoot(270);
                 Assert.Equal(Properties.GameState.LevelEnd, Properties.State);
                 WaitUntil(() => Game.Instance.dataGame.AvailableLevel[2]);
