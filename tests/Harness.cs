@@ -43,7 +43,14 @@ namespace Tests
             Ticks++;
             // Time runs fast but for a bubble in flight, whose path depends on the tick's length.
             bool flying = TorqueObjectDatabase.Instance.FindObject<T2DSceneObject>("ShotBubble") != null;
-            TorqueEngineComponent.Instance.Game.TargetElapsedTime = TimeSpan.FromMilliseconds(flying ? 16 : 1);
+            Microsoft.Xna.Framework.Game game = TorqueEngineComponent.Instance.Game;
+            TimeSpan tick = TimeSpan.FromMilliseconds(flying ? 16 : 1);
+            if (game.TargetElapsedTime != tick)
+            {
+                // MonoGame's catch-up keeps the tick length the frame began with: end the frame here.
+                game.TargetElapsedTime = tick;
+                game.ResetElapsedTime();
+            }
             if (_done)
                 return;
             if (Ticks > 20000)

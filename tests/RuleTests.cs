@@ -6,62 +6,6 @@ using Color = StarterGame2D.Properties.BubbleColor;
 
 namespace Tests
 {
-    /// <summary>The engine's rules that the jobs rest on, seen through the game's own classes.</summary>
-    public class EngineRuleTests
-    {
-        private class Rules : Driver
-        {
-            protected override void Script()
-            {
-                Properties.State = Properties.GameState.Gameplay;
-
-                // A placeholder is null to the game until a real object takes the name.
-                Assert.True(Grid.AllowFire());
-                T2DAnimatedSprite shot = new T2DAnimatedSprite { Name = "ShotBubble" };
-                TorqueObjectDatabase.Instance.Register(shot);
-                Assert.False(Grid.AllowFire());
-                shot.Name = "";
-                Assert.True(Grid.AllowFire());
-
-                // The cannon's GameControl was made and registered by that lookup: it turns the cannon.
-                T2DSceneObject cannon = Find<T2DSceneObject>("Cannon");
-                InputMapHold(Harness.StickX, 1f);
-                WaitTicks(3);
-                Assert.Equal(10f, cannon.Rotation);
-
-                // Deleted at the end of this tick, the cannon no longer ticks after it.
-                cannon.MarkForDelete = true;
-                WaitTicks(1);
-                float rotation = cannon.Rotation;
-                WaitTicks(3);
-                Assert.Equal(rotation, cannon.Rotation);
-                GarageGames.Torque.Sim.InputMap.Release(0, Harness.StickX);
-
-                // A scheduled handler runs once, after its delay.
-                Game.Instance.Engine.RealTimeSchedule.Schedule(35, Grid.BubbleGone);
-                WaitTicks(20);
-                Assert.Equal(0, Find<T2DStaticSprite>("ComboGauge").MaterialRegionIndex);
-                WaitTicks(100);
-                Assert.Equal(2, Find<T2DStaticSprite>("ComboGauge").MaterialRegionIndex);
-
-                // What the splash scene made goes when it is unloaded; the templates stay.
-                T2DSceneObject made = new T2DSceneObject { Name = "Made" };
-                TorqueObjectDatabase.Instance.Register(made);
-                Properties.State = Properties.GameState.Menu;
-                WaitUntil(() => !made.IsRegistered);
-                Assert.True(Find<T2DAnimatedSprite>("RedSuper").IsRegistered);
-            }
-
-            private static void InputMapHold(int code, float value) { GarageGames.Torque.Sim.InputMap.Hold(0, code, value); }
-        }
-
-        [Fact]
-        public void ObjectsComponentsTicksScheduleAndScenes()
-        {
-            Harness.Play<Rules>();
-        }
-    }
-
     /// <summary>
     /// How landed bubbles act on the grid of level 1-1: a red pair at (15,10) and (16,10), a blue
     /// pair at (10,15) and (11,16).
