@@ -57,6 +57,18 @@ namespace Tests
         }
     }
 
+    public class PlayerManagerTests
+    {
+        [Fact]
+        public void NobodySignedInIsNotSignedInAndMayNotPurchase()
+        {
+            FBEngine.controllerManager = new ControllerManager();
+            PlayerManager players = new PlayerManager();
+            Assert.False(players.PlayerSignedIn(1));
+            Assert.False(players.PurchaseAllowed(1));
+        }
+    }
+
     public class DataManagerTests
     {
         [Fact]

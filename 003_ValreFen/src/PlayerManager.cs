@@ -93,8 +93,8 @@ namespace ValreFen
                 }
 
                 // Reached when the controller check fails, or when the matching index has no
-                // signed-in gamer.
-                return true;
+                // signed-in gamer: nobody is signed in there.
+                return false;
             }
             catch
             {
