@@ -91,6 +91,15 @@ namespace Tests
             Assert.Equal("Two", manager.data[2].PlayerName);
             Assert.Equal(1, manager.data[2].MusicVolume);
             Assert.Equal("No Name", manager.data[1].PlayerName);
+
+            // Without a single file name, each player's file is named after the player number.
+            DataManager perPlayer = new DataManager("Game", 4, false, false, false);
+            perPlayer.data[3].PlayerName = "Three";
+            Assert.True(perPlayer.SaveGame(3));
+            Assert.True(perPlayer.SaveDataExists(3, "GameData3"));
+            perPlayer.data[3] = new GameData();
+            Assert.True(perPlayer.LoadGame(3));
+            Assert.Equal("Three", perPlayer.data[3].PlayerName);
         }
 
         [Fact]

@@ -78,8 +78,8 @@ namespace ValreFen
                 AutoSaveOnly = true;
             }
 
-            // fileName is only assigned here. Without SingleFileName it stays null when Save and
-            // Load receive it.
+            // Without SingleFileName, fileName stays null and SaveGame and LoadGame name each
+            // player's file after the player number.
             if (SingleFileName)
             {
                 fileName = NameOfGame + "Data";
@@ -204,7 +204,7 @@ namespace ValreFen
                     // Serialize runs as a callback and reads currentSet, so currentSet must be
                     // assigned before Save is called.
                     currentSet = player;
-                    SaveDevice[player].Save(GameName, fileName, Serialize);
+                    SaveDevice[player].Save(GameName, fileName ?? GameName + "Data" + player, Serialize);
 
                     return true;
                 }
@@ -230,7 +230,7 @@ namespace ValreFen
                     // Deserialize runs as a callback and writes to data[currentSet], so currentSet
                     // must be this player before Load is called.
                     currentSet = player;
-                    SaveDevice[player].Load(GameName, fileName, Deserialize);
+                    SaveDevice[player].Load(GameName, fileName ?? GameName + "Data" + player, Deserialize);
 
                     return true;
                 }
