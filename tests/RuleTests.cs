@@ -90,6 +90,33 @@ namespace Tests
             }
         }
 
+        /// <summary>Deal after deal on level 1-1, the cannon records each bubble as the one dealt there, a bomb as a bomb.</summary>
+        private class Deals : Driver
+        {
+            protected override void Script()
+            {
+                Grid.ResetGrid();
+                Grid.CreateGrid("1-1");
+                string[] names = { "ShootBubble", "XBubble", "YBubble", "BBubble", "NextBubble" };
+                for (int deal = 0; deal < 20; deal++)
+                {
+                    Grid.InitialUseBubbles();
+                    GameControl cannon = Grid.cannon;
+                    Color[] recorded = { cannon.ShootBubble, cannon.XBubble, cannon.YBubble, cannon.BBubble, cannon.NextBubble };
+                    for (int i = 0; i < names.Length; i++)
+                    {
+                        T2DSceneObject bubble = Find<T2DSceneObject>(names[i]);
+                        Assert.Equal(bubble.Components.FindComponent<Bubble>().Color, recorded[i]);
+                        bubble.MarkForDelete = true;
+                    }
+                    WaitTicks(1);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheCannonRecordsEachDealtBubbleAsItIs() { Harness.Play<Deals>(); }
+
         [Fact]
         public void ThreeOfAColourPopAndTwoStay()
         {

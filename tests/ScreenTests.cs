@@ -37,7 +37,7 @@ namespace Tests
             Play<SplashThenStart>();
         }
 
-        /// <summary>Unpaid, so no save: the Data prompt; Back returns to waiting, Start creates a save.</summary>
+        /// <summary>Unpaid, so no save: the Data prompt; Back returns to waiting, only the pad that pressed answers, Start creates a save.</summary>
         private class StartPicksThePad : Player
         {
             protected override void Script()
@@ -52,6 +52,7 @@ namespace Tests
                 Press(X, device: 1);
                 WaitUntil(() => Find<T2DStaticSprite>("Data").Visible);
                 Press(Start, device: 2);
+                Press(Y, device: 2);
                 WaitTicks(5);
                 Assert.Equal("start", Scene);
                 Press(Start, device: 1);

@@ -24,7 +24,7 @@ namespace StarterGame2D
         public GUIHighScoreEnter( int LocationToEnter )
         {
             GUIStyle cStyle = new GUIStyle();
-            Name = "HighScoreEnter";
+            base.Name = "HighScoreEnter";
             Style = cStyle;
             Folder = GUICanvas.Instance;
 
@@ -325,7 +325,7 @@ namespace StarterGame2D
             {
                 if (KeyboardResult != null && KeyboardResult.IsCompleted)
                 {
-                    Name = Guide.EndShowKeyboardInput(KeyboardResult);
+                    Name = Guide.EndShowKeyboardInput(KeyboardResult) ?? Name;
                     if (Name.Length >= 10)
                     {
                         Name = Name.Substring(0, 10);

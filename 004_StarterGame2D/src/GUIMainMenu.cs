@@ -113,9 +113,9 @@ namespace StarterGame2D
 
         private void Select()
         {
-            // Only the first select does anything; later presses are ignored for the life of this
-            // screen.
-            if (selectAllowed)
+            // Only the first select once the scene objects are found does anything; later presses
+            // are ignored for the life of this screen.
+            if (selectAllowed && optionsFound)
             {
                 selectAllowed = false;
                 int select=0;

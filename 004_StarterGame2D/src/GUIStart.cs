@@ -203,7 +203,8 @@ namespace StarterGame2D
         private void NoData1()
         {
             // Continuing without a save still locks play to this controller, but with AutoSave
-            // off.
+            // off. As with CreateN, only the controller that pressed may answer.
+            if (playerNumber != 1) return;
             FBEngine.controllerManager.SetOnlyController(1);
             FBEngine.playerManager.OnlyPlayer = 0;
             Game.Instance.LoadNewScene("Start", "Main");
@@ -212,6 +213,7 @@ namespace StarterGame2D
 
         private void NoData2()
         {
+            if (playerNumber != 2) return;
             FBEngine.controllerManager.SetOnlyController(2);
             FBEngine.playerManager.OnlyPlayer = 1;
             Game.Instance.LoadNewScene("Start", "Main");
@@ -220,6 +222,7 @@ namespace StarterGame2D
 
         private void NoData3()
         {
+            if (playerNumber != 3) return;
             FBEngine.controllerManager.SetOnlyController(3);
             FBEngine.playerManager.OnlyPlayer = 2;
             Game.Instance.LoadNewScene("Start", "Main");
@@ -228,6 +231,7 @@ namespace StarterGame2D
 
         private void NoData4()
         {
+            if (playerNumber != 4) return;
             FBEngine.controllerManager.SetOnlyController(4);
             FBEngine.playerManager.OnlyPlayer = 3;
             Game.Instance.LoadNewScene("Start", "Main");

@@ -816,8 +816,8 @@ namespace StarterGame2D
 
         /// <summary>
         /// This check also loads the data: when the file exists it is read into dataGame before
-        /// true is returned. In trial mode, or when there is no device or no file, it returns
-        /// false.
+        /// true is returned. In trial mode, or when there is no device, no ready device or no
+        /// file, it returns false.
         /// </summary>
         public bool DataExists()
         {
@@ -837,9 +837,8 @@ namespace StarterGame2D
 
                     else
                     {
-                        // This calls the method again when the device is not ready. The result of
-                        // that call is thrown away, and false is returned below.
-                        DataExists();
+                        // A device that is not ready has nothing to check yet.
+                        return false;
                     }
 
             }

@@ -328,7 +328,7 @@ namespace StarterGame2D
                     break;
                 case 15:
                     secondBubble = ((TorqueObject)TorqueObjectDatabase.Instance.FindObject<T2DSceneObject>("BombSuper")).Clone() as T2DSceneObject;
-                    cannon.XBubble = Properties.BubbleColor.Rainbow;
+                    cannon.XBubble = Properties.BubbleColor.Bomb;
                     break;
                 default:
                     secondBubble = ((TorqueObject)TorqueObjectDatabase.Instance.FindObject<T2DSceneObject>("RedSuper")).Clone() as T2DSceneObject;
@@ -405,7 +405,7 @@ namespace StarterGame2D
                     break;
                 case 15:
                     yBubble = ((TorqueObject)TorqueObjectDatabase.Instance.FindObject<T2DSceneObject>("BombSuper")).Clone() as T2DSceneObject;
-                    cannon.YBubble = Properties.BubbleColor.Rainbow;
+                    cannon.YBubble = Properties.BubbleColor.Bomb;
                     break;
                 default:
                     yBubble = ((TorqueObject)TorqueObjectDatabase.Instance.FindObject<T2DSceneObject>("RedSuper")).Clone() as T2DSceneObject;
@@ -481,7 +481,7 @@ namespace StarterGame2D
                     break;
                 case 15:
                     zBubble = ((TorqueObject)TorqueObjectDatabase.Instance.FindObject<T2DSceneObject>("BombSuper")).Clone() as T2DSceneObject;
-                    cannon.BBubble = Properties.BubbleColor.Rainbow;
+                    cannon.BBubble = Properties.BubbleColor.Bomb;
                     break;
                 default:
                     zBubble = ((TorqueObject)TorqueObjectDatabase.Instance.FindObject<T2DSceneObject>("RedSuper")).Clone() as T2DSceneObject;
@@ -557,7 +557,7 @@ namespace StarterGame2D
                     break;
                 case 15:
                     nextBubble = ((TorqueObject)TorqueObjectDatabase.Instance.FindObject<T2DSceneObject>("BombSuper")).Clone() as T2DSceneObject;
-                    cannon.NextBubble = Properties.BubbleColor.Rainbow;
+                    cannon.NextBubble = Properties.BubbleColor.Bomb;
                     break;
                 default:
                     nextBubble = ((TorqueObject)TorqueObjectDatabase.Instance.FindObject<T2DSceneObject>("RedSuper")).Clone() as T2DSceneObject;

@@ -24,9 +24,8 @@ namespace StarterGame2D
         {
             //Randomly choose a color index to start serching
             Random r = new Random();
-            // Random.Next's upper bound is exclusive, so this yields 1 to 5 and case 6 below is
-            // never reached.
-            int colorForRainbowPosition = r.Next(1, 6);
+            // Random.Next's upper bound is exclusive, so this yields 1 to 6, one case each.
+            int colorForRainbowPosition = r.Next(1, 7);
             // Each case probes the same six neighbours in a rotated order and returns the first
             // usable colour. A cell is usable when its colour sorts below Clear and is not Empty,
             // which keeps the plain colours Red to White and filters out None and every special type.
@@ -174,8 +173,7 @@ namespace StarterGame2D
                         return GridProperties[position.x + 1, position.y].Color;
                     }
                     else return Properties.BubbleColor.None;
-                // Starts at (x+1, y+1). Because r.Next(1, 6) never returns 6, this order is never
-                // used.
+                // Starts at (x+1, y+1).
                 case 6: //Start at lower right
                     if (GridProperties[position.x + 1, position.y + 1].Color < Properties.BubbleColor.Clear && GridProperties[position.x + 1, position.y + 1].Color != Properties.BubbleColor.Empty)
                     {

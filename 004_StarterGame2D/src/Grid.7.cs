@@ -946,7 +946,7 @@ namespace StarterGame2D
                 if (currentTrueLevel >= 25) { lvl = 10; }
                 else { lvl = CurrentLevel[currentTrueLevel]; }
 
-                Random r1 = new Random();
+                Random r1 = r;  // one generator for both picks, so they never share a seed
                 // The upper bound is exclusive again, so level1 falls in 1 to lvl - 1. With lvl 10
                 // it is 1 to 9; with a table value of 4 it is 1 to 3. A table value of 1 gives
                 // Next(1, 1), which returns 1. A value below 1 makes Next throw
